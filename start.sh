@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds everything, starts the stand-in server and runs the launcher stand-in with the plug-in
+# windows; the server stops when the launcher ends. Arguments (user password) are handed on.
+set -uo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build DealingRest.sln -nologo -v q || exit 1
+dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls http://127.0.0.1:5087 >/tmp/dealingrest-server.log 2>&1 &
+server=$!
+trap 'kill $server 2>/dev/null' EXIT
+for _ in $(seq 150); do (echo >/dev/tcp/127.0.0.1/5087) 2>/dev/null && break; sleep 0.2; done
+mono stubs/Launcher/bin/Debug/net48/Launcher.exe "$@"

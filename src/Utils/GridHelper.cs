@@ -9,7 +9,8 @@ using L2.GeneralFunctionLibrary.Logger;
 
 namespace DealingRest.Utils
 {
-    public class GridHelper
+    // Mended: static, with `this` on ToDataTable, as the presenter calls it as an extension method.
+    public static class GridHelper
     {
         private static readonly List<string> DisplayColumns;
         private static readonly List<string> SelectedColumns;
@@ -28,7 +29,7 @@ namespace DealingRest.Utils
         /// is set. Errors are logged, not thrown, so a failure returns the table with whatever
         /// columns and rows were added before it.
         /// </summary>
-        public static DataTable ToDataTable<T>(IList<T> data, bool allColumns, UpdateFilterDlg updateFilter)
+        public static DataTable ToDataTable<T>(this IList<T> data, bool allColumns, UpdateFilterDlg updateFilter)
         {
             var dataTable = new DataTable();
 

@@ -7,8 +7,8 @@ namespace DealingRest.Utils
     public static class PopupPanelHelper
     {
         /// <summary>
-        /// Sets the panel's message, border colour and centre-on-parent position, then returns OK
-        /// without showing the form.
+        /// Sets the panel's message, border colour and centre-on-parent position, then shows it
+        /// modally over ctrl's form and returns the button the user closed it with.
         /// </summary>
         public static DialogResult ShowPopupPanel<T, TK>(T ctrl,
             string message, Color borderColor, TK panelType)
@@ -19,7 +19,8 @@ namespace DealingRest.Utils
             panelType.StartPosition = FormStartPosition.CenterParent;
             panelType.BorderColor = borderColor;
 
-            return DialogResult.OK;
+            // Mended: the panel was never shown and OK always returned; now shown modally.
+            return panelType.ShowDialog(ctrl.FindForm());
         }
     }
 }

@@ -14,11 +14,11 @@ namespace DealingRest.Utils
 
             if (status != null)
             {
-                if (status.ToUpper() == Config.TradeStatus.Settled.ToString())
+                if (status.ToUpper() == Config.TradeStatus.Settled.ToString().ToUpper())
                 {
                     statusText = "Settled";
                 }
-                else if (status.ToUpper() == Config.TradeStatus.Unsettled.ToString())
+                else if (status.ToUpper() == Config.TradeStatus.Unsettled.ToString().ToUpper())
                 {
                     statusText = "Unsettled";
                 }

@@ -9,4 +9,4 @@ dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls http://127.0.0.1:5087 >/
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 for _ in $(seq 150); do (echo >/dev/tcp/127.0.0.1/5087) 2>/dev/null && break; sleep 0.2; done
-xvfb-run -a dotnet test tests/DealingRest.Tests/DealingRest.Tests.csproj --no-build -nologo
+xvfb-run -a dotnet test tests/DealingRest.Tests/DealingRest.Tests.csproj --no-build -nologo "$@"

@@ -57,8 +57,9 @@ app.MapPost("/ledgerhistory/list", (ListBody b, HttpRequest r) =>
     {
         var found = trades.Where(t => Same(t.Account, b.AccountID) && t.Date >= from && t.Date <= to)
             .OrderByDescending(t => t.Date).ThenByDescending(t => t.Time).ThenByDescending(t => t.OrderId).ToList();
+        // -1 records a page asks for every trade, whatever the page number.
         var perPage = b.RecordsPerPage > 0 ? b.RecordsPerPage : Math.Max(found.Count, 1);
-        var page = Math.Max(b.PageNumber, 1);
+        var page = b.RecordsPerPage > 0 ? Math.Max(b.PageNumber, 1) : 1;
         return Results.Json(new
         {
             success = true, error = (object)null,
@@ -82,7 +83,7 @@ app.MapPost("/deal/ledgerhistory/details", (TradeBody b, HttpRequest r) =>
         if (t == null) return NotFound(b);
         var asset = TradeJson(t);
         asset["isin"] = instruments[t.Epic].Isin;
-        asset["displayUnits"] = instruments[t.Epic].Otc ? "Nominal" : "Shares";
+        asset["displayUnits"] = asset["scaledSize"];
         asset["assetLedgerEntryType"] = t.TradeType;
         return Results.Json(new { success = true, error = (object)null, payload = new { accountId = t.Account, t.OrderId, tradeDate = Day(t.Date), txnDetails = new { asset, cash = CashJson(t) } } });
     }

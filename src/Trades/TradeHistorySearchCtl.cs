@@ -484,7 +484,6 @@ namespace DealingRest.Trades
             cboAccounts.ShowLabel = false;
             cboAccounts.Size = new Size(196, 53);
             cboAccounts.TabIndex = 7;
-            // Mended: CboAccountsAccountChanged was written but never registered.
             cboAccounts.AccountChanged += CboAccountsAccountChanged;
             // 
             // lblRecPerPage

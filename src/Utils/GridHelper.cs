@@ -9,7 +9,6 @@ using L2.GeneralFunctionLibrary.Logger;
 
 namespace DealingRest.Utils
 {
-    // Mended: static, with `this` on ToDataTable, as the presenter calls it as an extension method.
     public static class GridHelper
     {
         private static readonly List<string> DisplayColumns;

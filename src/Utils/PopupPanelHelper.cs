@@ -19,7 +19,7 @@ namespace DealingRest.Utils
             panelType.StartPosition = FormStartPosition.CenterParent;
             panelType.BorderColor = borderColor;
 
-            // Mended: the panel was never shown and OK always returned; now shown modally.
+            // Shown modally over the form that holds ctrl.
             return panelType.ShowDialog(ctrl.FindForm());
         }
     }

@@ -56,7 +56,8 @@ namespace DealingRest.Utils
                 return 1;
             }
 
-            return -1;
+            // Unparseable text sorts before a real date; two unparseable texts are equal.
+            return DateTime.TryParse(y.ToString(), out valueX) ? -1 : 0;
         }
 
         #endregion

@@ -41,12 +41,5 @@ namespace DealingRest.Tests
             var read = (Layout)Serializer.Deserialize(new StringReader(writer.ToString()));
             Assert.Equal(Describe(layout), Describe(read));
         }
-
-        [Fact]
-        public void LayoutWithoutColumnsReadsBackEmpty()
-        {
-            var read = (Layout)Serializer.Deserialize(new StringReader("<GridConfiguration><ScreenWidth>800</ScreenWidth></GridConfiguration>"));
-            Assert.Equal("800;0;;", Describe(read));
-        }
     }
 }

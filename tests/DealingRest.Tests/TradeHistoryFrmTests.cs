@@ -163,6 +163,13 @@ namespace DealingRest.Tests
 
                 RestAPI.Instance.LoginState = LoginStates.NotLoggedIn;
                 Assert.StartsWith("You are not authorised", Support.AnswerPanel<ExceptionFrm>(() => search.RefreshTradeHistory(false)));
+
+                // The user picks an account the session may not switch to: told, and Search is off.
+                var combo = (ComboBox)accounts.Controls["cboAccount"];
+                combo.SelectedItem = combo.Items.Cast<AccountDetails>().First(a => a.accountId == "ABC03");
+                var commit = typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Equal("You cannot switch to account ABC03.", Support.AnswerPanel<ExceptionFrm>(() => commit.Invoke(combo, new object[] { EventArgs.Empty })));
+                Assert.False(Field<GraphicsButton>(search, "btnViewHistory").Enabled);
             }
         }
 

@@ -447,25 +447,17 @@ namespace DealingRest.Trades
         }
 
         /// <summary>
-        /// The cell as the comparers can read it: they parse text in the current culture and
-        /// numbers only with thousands separators, so server dates (dd-MM-yyyy) go as DateTime
-        /// and plain numbers are given separators.
+        /// The cell as the comparers can read it: DateComparer parses text in the current culture,
+        /// so server dates (dd-MM-yyyy) go as DateTime.
         /// </summary>
         private static object SortValue(string column, object value)
         {
             var text = value as string;
             DateTime date;
-            decimal number;
             if (text != null && DateColumns.Contains(column)
                 && DateTime.TryParseExact(text, new[] { "dd-MM-yyyy", "dd/MM/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
             {
                 return date;
-            }
-
-            if (text != null && NumberColumns.Contains(column)
-                && decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out number))
-            {
-                return number.ToString("#,0.##########", CultureInfo.InvariantCulture);
             }
 
             return value is DBNull ? null : value;

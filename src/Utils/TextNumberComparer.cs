@@ -44,14 +44,14 @@ namespace DealingRest.Utils
 
             if (i == -1)
             {
-                // The pattern takes an optional minus, comma-grouped thousands and a decimal part,
-                // e.g. "-12,345.67 GBP" gives -12345.67.
-                decimal.TryParse(Regex.Match(value, @"-?\d{1,3}(,\d{3})*(\.\d+)?").Value, out returnValue);
+                // The pattern takes an optional minus, digits with or without comma-grouped
+                // thousands and a decimal part, e.g. "-12,345.67 GBP" gives -12345.67.
+                decimal.TryParse(Regex.Match(value, @"-?\d+(,\d{3})*(\.\d+)?").Value, out returnValue);
             }
             else
             {
                 string[] values = value.Split('\\');
-                decimal.TryParse(Regex.Match(values[0], @"-?\d{1,3}(,\d{3})*(\.\d+)?").Value, out returnValue);
+                decimal.TryParse(Regex.Match(values[0], @"-?\d+(,\d{3})*(\.\d+)?").Value, out returnValue);
             }
 
             return returnValue;

@@ -29,6 +29,7 @@ namespace DealingRest.Tests
         [InlineData(null, "0", -1)]
         [InlineData("0", null, 1)]
         [InlineData("10", "9", 1)] // by number, not by text
+        [InlineData("1234.5", "999", 1)] // thousands need no commas
         [InlineData("-12,345.67 GBP", "-2", -1)] // sign, thousands, decimals, trailing text
         [InlineData("x\\5", "1", -1)] // only the part before a backslash counts
         [InlineData("n/a", "0", 0)] // no number reads as zero

@@ -27,10 +27,8 @@ namespace LORROTEC.L2.FrontEnd.DealingRest.Services
         /// </summary>
         protected IAsyncResult BeginPost<TPayload>(string resource, RestfulRequest body, AsyncCallback callback, object state)
         {
-            var request = new RestRequest(resource, Method.POST, DataFormat.Json);
-            var session = RestAPI.Instance;
-            if (session.ClientToken != null) request.AddHeader("CST", Convert.ToString(session.ClientToken.Value));
-            if (session.SSOToken != null) request.AddHeader("X-SECURITY-TOKEN", Convert.ToString(session.SSOToken.Value));
+            // The session's request carries its CST and X-SECURITY-TOKEN headers.
+            var request = RestAPI.Instance.GenerateRequest(resource, Method.POST, DataFormat.Json, true);
             request.AddJsonBody(body.Body);
 
             var completion = new TaskCompletionSource<IRestResponse<GenericPayloadResponse<TPayload>>>(state);

@@ -142,14 +142,15 @@ Dictionary<string, object> TradeJson(Trade t)
     var ins = instruments[t.Epic];
     var consideration = Math.Round(t.Size * t.Price, 2);
     var total = t.Direction == "BUY" ? consideration + t.Commission + t.Charges : consideration - t.Commission - t.Charges;
-    var settled = Settles(t) <= DateTime.Today;
+    var settles = Settles(t);
+    var settled = settles <= DateTime.Today;
     var reversal = t.TradeType == "REVERSAL";
     return new Dictionary<string, object>
     {
         ["orderId"] = t.OrderId, ["tradeDate"] = Day(t.Date), ["tradeTime"] = t.Time, ["price"] = t.Price.ToString("0.####", inv),
         ["displayPrice"] = t.Price.ToString("0.00##", inv), ["currency"] = ins.Currency, ["scaledSize"] = t.Size.ToString("0.####", inv),
         ["direction"] = t.Direction, ["instrumentDesc"] = ins.Name, ["epic"] = t.Epic, ["settlementStatus"] = settled ? "SETTLED" : "UNSETTLED",
-        ["settlementDate"] = Day(Settles(t)), ["narrative"] = t.Narrative ?? $"{t.Direction} {t.Size.ToString("0.####", inv)} {ins.Name} @ {t.Price.ToString("0.####", inv)}",
+        ["settlementDate"] = Day(settles), ["narrative"] = t.Narrative ?? $"{t.Direction} {t.Size.ToString("0.####", inv)} {ins.Name} @ {t.Price.ToString("0.####", inv)}",
         ["summaryCode"] = reversal ? "10190" : "10100", ["entryType"] = "TRADE", ["accountId"] = t.Account, ["assetLedgerId"] = "AL" + t.OrderId,
         ["summaryCodeDescription"] = reversal ? "Trade Reversal" : "Trade", ["orderType"] = t.OrderType, ["venue"] = ins.Venue,
         ["amounts"] = new[] { ("CONSIDERATION", consideration), ("COMMISSION", t.Commission), ("CHARGES", t.Charges), ("TOTAL_AMOUNT", total) }

@@ -4,6 +4,8 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# The grid keeps its layout under the user's data folder: tests get a fresh one of their own.
+export XDG_DATA_HOME="$(mktemp -d)"
 dotnet build DealingRest.sln -nologo -v q || exit 1
 dotnet stubs/Server/bin/Debug/net10.0/Server.dll --urls http://127.0.0.1:5087 >/tmp/dealingrest-server.log 2>&1 &
 server=$!

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DealingRest.RestURI;
+using DealingRest.Utils;
 using L2.Business.Rest.Comms;
 using L2.Business.Rest.Comms.Common;
 using L2.Business.Rest.Session;
@@ -147,6 +148,7 @@ namespace DealingRest
             var endpoints = new System.Collections.Generic.List<RestEndPoint>(3) { testRestEndPoint, prodRestEndPoint, tradeHistoryEndpoint, l2DealerRestEndPoint };
 
             cboRestURL.DataSource = new BindingSource(endpoints, null);
+            _restEndPoint = testRestEndPoint;
             cboRestURL.DisplayMember = "RestUrl";
             cboRestURL.ValueMember = "RestUrl";
         }
@@ -173,8 +175,9 @@ namespace DealingRest
             }
             catch (Exception ex)
             {
-                // A thrown login leaves the state at NotLoggedIn and shows nothing in the window.
+                // A thrown login leaves the state at NotLoggedIn and shows the error in the window.
                 _restAPI.LoginState = LoginStates.NotLoggedIn;
+                txtResponse.Text = ex.Message;
             }
         }
 
@@ -186,7 +189,7 @@ namespace DealingRest
                 // the button does nothing.
                 if (_restAPI.LoginState == LoginStates.LoggedIn || _restAPI.LoginState == LoginStates.TradeHistoryLoggedIn)
                 {
-                    // _restEndPoint is set only by a combo selection made after the handle exists.
+                    // _restEndPoint starts as the combo's first endpoint and follows later selections.
                     _restAPI.Logout(LogoutCallback, _restAPI.GenerateRequest(_restEndPoint.RestLogoutResource, Method.GET, DataFormat.Json, true));
                     // The state drops to NotLoggedIn as soon as the request is issued, without
                     // waiting for LogoutCallback.
@@ -195,7 +198,7 @@ namespace DealingRest
             }
             catch (Exception ex)
             {
-                
+                txtResponse.Text = ex.Message;
             }
         }
 
@@ -243,8 +246,9 @@ namespace DealingRest
 
         private void Callback(IRestResponse<LoginResponse> restResponse, RestRequestAsyncHandle asyncHandle)
         {            
-            // A transport error stops here. Data is not read and no tokens are taken.
-            if (restResponse.ResponseStatus == ResponseStatus.Error)
+            // A transport error, time-out or abort stops here. Data is not read and no tokens are
+            // taken.
+            if (restResponse.ResponseStatus != ResponseStatus.Completed)
             {
                 if (IsHandleCreated)
                     BeginInvoke((MethodInvoker)delegate
@@ -304,11 +308,12 @@ namespace DealingRest
                 restResponse.Data.jSessionId = JSessionId = restResponse.Data.jSessionId.Substring(0, 52);
             }
 
-            // This runs after the block above and has the last word on state. An empty status ends
-            // as NotLoggedIn here, replacing the LoggedIn set earlier. The two preferred-account
-            // statuses skip this line, so they keep the state held before the call.
+            // This runs after the block above and has the last word on state. An empty status in a
+            // successful answer counts as AUTHENTICATED, as it does above; in a refused one (such as
+            // 401) it ends as NotLoggedIn. The two preferred-account statuses skip this line, so
+            // they keep the state held before the call.
             if (string.IsNullOrEmpty(restResponse.Data.authenticationStatus) || !string.IsNullOrEmpty(restResponse.Data.authenticationStatus) && (restResponse.Data.authenticationStatus != "MISSING_PREFERRED_ACCOUNT" && restResponse.Data.authenticationStatus != "DISABLED_PREFERRED_ACCOUNT"))
-                _restAPI.LoginState = restResponse.Data.authenticationStatus == "AUTHENTICATED" ? LoginStates.LoggedIn : LoginStates.NotLoggedIn;
+                _restAPI.LoginState = restResponse.Data.authenticationStatus == "AUTHENTICATED" || string.IsNullOrEmpty(restResponse.Data.authenticationStatus) && restResponse.IsSuccessful ? LoginStates.LoggedIn : LoginStates.NotLoggedIn;
 
             // The response may arrive off the UI thread, so controls are only touched through
             // BeginInvoke. BeginInvoke needs a window handle, so nothing is shown if the form has
@@ -360,8 +365,8 @@ namespace DealingRest
                 foreach (EventHandler eh in l2Delegate.GetInvocationList())
                 {
                     // Delegate BeginInvoke runs each handler on a thread-pool thread, not the UI
-                    // thread.
-                    eh.BeginInvoke(sender, e, null, eh);
+                    // thread; PluginClosedHelper completes it with EndInvoke.
+                    eh.BeginInvoke(sender, e, PluginClosedHelper.EndHandler, eh);
                 }
             }
         }

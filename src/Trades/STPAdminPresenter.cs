@@ -32,7 +32,8 @@ namespace DealingRest.Trades
 
         /// <summary>
         /// An empty message from ProcessResponse means no error was found; only then is success
-        /// taken from the response, otherwise it stays false.
+        /// taken from the response, otherwise it stays false. A missing or failed response with no
+        /// error details is still reported as not reversed.
         /// </summary>
         private void HandlerRestResponseReverseEvent(GenericPayloadResponse<ReverseTradePayload> reverseTradeResponse)
         {
@@ -40,8 +41,8 @@ namespace DealingRest.Trades
             var success = false;
             if (string.IsNullOrEmpty(message))
             {
-                message = "Trade reversed";
-                success = reverseTradeResponse.Success;
+                success = reverseTradeResponse != null && reverseTradeResponse.Success;
+                message = success ? "Trade reversed" : CreateTradeReverseErrorMessage("Trade reverse failed without error details");
             }
 
             _view.OnSTPAdminResponse(message, success);
@@ -69,8 +70,9 @@ namespace DealingRest.Trades
             }
             catch (Exception exception)
             {
-                // Any other failure is only logged, so the view gets no response in this case.
+                // Any other failure is logged and reported to the view as not reversed.
                 Logger.LogError("Error returned from Rest service for Trade Reversal: " + exception);
+                _view?.OnSTPAdminResponse("Trade could not be reversed", false);
             }
         }
 
@@ -87,8 +89,8 @@ namespace DealingRest.Trades
                 message = SuccessStatus(response);
                 if (string.IsNullOrEmpty(message))
                 {
-                    // Runs only when SuccessStatus gave nothing, so a failed response without
-                    // error details, or a successful one carrying an error, is still caught here.
+                    // Runs only when SuccessStatus gave nothing, so a successful response carrying
+                    // an error is still caught here.
                     message = ProcessGlobalErrors(response);
                 }
             }
@@ -120,7 +122,7 @@ namespace DealingRest.Trades
             var message = string.Empty;
             if (null != response.Error)
             {
-                message = CreateTradeReverseErrorMessage(string.Format("Trade reverse Exception : {0}", string.Format(response.Error.Message)));
+                message = CreateTradeReverseErrorMessage(string.Format("Trade reverse Exception : {0}", response.Error.Message));
             }
             return message;
         }

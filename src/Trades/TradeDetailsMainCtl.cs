@@ -25,6 +25,9 @@ namespace DealingRest.Trades
         private GraphicsManager _graphicsManager = GraphicsManager.Instance;
         private readonly Size _cashItemDescriptionSize = new Size(200, 15);
         private readonly Size _cashItemValueSize = new Size(100, 15);
+        // One font each for the descriptions and values of every cash row, disposed with the control.
+        private readonly Font _cashItemDescriptionFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+        private readonly Font _cashItemValueFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
 
         public TradeDetailsMainCtl()
         {
@@ -114,7 +117,7 @@ namespace DealingRest.Trades
                             // Rows start at 1, so row 0 of the table stays empty. Columns 1 to 3
                             // hold description, separator and value, and column 0 is never filled.
                             row++;
-                            var font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                            var font = _cashItemDescriptionFont;
                             panel.Controls.Add(
                                 CreateCashItemLabel(item.SummaryCodeDescription ?? item.SummaryCode, ContentAlignment.BottomRight, AnchorStyles.Right, null, font, _cashItemDescriptionSize),
                                 1,
@@ -126,7 +129,7 @@ namespace DealingRest.Trades
                                 2,
                                 row);
 
-                            font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+                            font = _cashItemValueFont;
                             var transactionCurrency = CurrencyMappingFactory.Instance.GetCurrency(item.TransactionCurrency);
 
                             // The transaction value is shown with the transaction currency prefix.
@@ -372,6 +375,12 @@ namespace DealingRest.Trades
                 components.Dispose();
             }
             base.Dispose(disposing);
+            // After the labels that use them are gone.
+            if (disposing)
+            {
+                _cashItemDescriptionFont.Dispose();
+                _cashItemValueFont.Dispose();
+            }
         }
 
         #region Designer generated code

@@ -14,24 +14,24 @@ namespace DealingRest.Trades
 	    public delegate void OnTradeReversedDlg();
         public event OnTradeReversedDlg OnTradeReversed;
 
-		private readonly int _detailsCtlOriginalHeight;
+		private int _detailsCtlLastHeight;
 		private TradeHistoryDetailsV2 _detailsPayload;
 
 		public TradeHistoryDetailFrm()
 		{
 			InitializeComponent();
-		    // Taken straight after the designer layout, this is the baseline for every later
-		    // resize.
-		    _detailsCtlOriginalHeight = tradeDetailsMainCtl1.Height;
+		    // Taken straight after the designer layout, this is the baseline for the first resize.
+		    _detailsCtlLastHeight = tradeDetailsMainCtl1.Height;
             tradeDetailsMainCtl1.OnViewSizeChanged += tradeDetailsMainCtl1_OnViewSizeChanged;
 		}
 
 		private void tradeDetailsMainCtl1_OnViewSizeChanged()
 		{
-		    // Grows the form by however much the details control is now taller than its designer
-		    // height. For example, if the control goes from 298 to 350, the form gets 52 pixels
-		    // taller.
-		    Size = new Size(Width, Height + (tradeDetailsMainCtl1.Height - _detailsCtlOriginalHeight));
+		    // Grows the form by however much the details control is now taller than at the last
+		    // resize. For example, if the control goes from 298 to 350, the form gets 52 pixels
+		    // taller; a later raise with no further growth leaves it as it is.
+		    Size = new Size(Width, Height + (tradeDetailsMainCtl1.Height - _detailsCtlLastHeight));
+		    _detailsCtlLastHeight = tradeDetailsMainCtl1.Height;
 		}
 
 		public void Initialise(TradeHistoryDetailsV2 details)
@@ -70,8 +70,10 @@ namespace DealingRest.Trades
         public void OnSTPAdminResponse(string message, bool success)
         {
             // Queues the update onto the form's UI thread without waiting, so the presenter may
-            // call this from any thread.
-            BeginInvoke((MethodInvoker)(() => ShowResponse(message, success)));
+            // call this from any thread. A form closed in the meantime has no handle and is left
+            // alone.
+            if (IsHandleCreated)
+                BeginInvoke((MethodInvoker)(() => ShowResponse(message, success)));
         }
 
         private void ShowResponse(string message, bool success)

@@ -98,10 +98,9 @@ namespace DealingRest.Trades
                 // Resets the pager to page 1 of 1 with no records until the presenter reports the
                 // real totals.
                 InitialisePagination();
-                // This copies the reference, not the values. Export reads whatever the shared
-                // request model holds when it starts, and stays null until the first search gets
-                // this far.
-                _requestModelExport = _requestModel;
+                // This copies the values, so export reads this search's criteria even after the
+                // shared request model changes. It stays null until the first search gets this far.
+                _requestModelExport = _requestModel.Copy();
                 _presenter.TradesSearch(
                     _requestModel.AccountDetails,
                     _requestModel.StartDate,
@@ -274,14 +273,13 @@ namespace DealingRest.Trades
                 pager1.Enabled = true;
 
                 // A reversed trade changes the history, so the whole search is rerun from the
-                // cache clear onward. This also turns the export button and pager off again until
-                // that reply arrives.
+                // cache clear onward. This also turns the export button, pager and request info off
+                // again until that reply arrives.
                 if (tradeReversed)
                 {
                     SendRequestTrades();
                 }
-
-                if (!gridEmpty)
+                else if (!gridEmpty)
                 {
                     requestInfoCtl.Visible = true;
                     requestInfoCtl.UpdateRequestInfo(_requestModel.AccountDetails.accountId,
@@ -358,13 +356,14 @@ namespace DealingRest.Trades
             {
                 // While the launcher is subscribed, the form does not close itself. The close is
                 // cancelled and each launcher handler is started asynchronously with BeginInvoke,
-                // so the launcher decides when the window goes.
+                // so the launcher decides when the window goes. Each call is completed with
+                // EndInvoke, and a handler's failure is logged.
                 e.Cancel = true;
                 Delegate[] handlers = this._pluginClosed.GetInvocationList();
                 for (int i = 0; i < handlers.Length; i++)
                 {
                     EventHandler handler = (EventHandler)handlers[i];
-                    handler.BeginInvoke(sender, e, null, handler);
+                    handler.BeginInvoke(sender, e, PluginClosedHelper.EndHandler, handler);
                 } 
             }
         }
@@ -383,6 +382,8 @@ namespace DealingRest.Trades
             if (!AccountManager.Instance.HasPhysicalSubAccounts && !UserManager.IsIGUser && !UserManager.IsBetInputUser)
             {
                 Close();
+                // A closing form starts no search.
+                return;
             }
             else
             {

@@ -44,6 +44,10 @@ namespace DealingRest.Trades
         }
         _tradeHistory = tradeHistories;
       }
+      else
+      {
+        _tradeHistory = new List<TradeHistory>();
+      }
     }
 
     public string AccountId

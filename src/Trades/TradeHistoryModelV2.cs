@@ -18,8 +18,7 @@ namespace DealingRest.Trades
 
     public void UpdateModel(LedgerHistoryPayloadV2 payload)
     {
-      // The account id and paging are overwritten on every reply, even when the history list is
-      // null.
+      // The account id, paging and history list are overwritten on every reply.
       _accountId = payload.AccountId;
 
       // Paging is copied into a fresh object, so a reply that leaves payload.Pagination null
@@ -38,8 +37,7 @@ namespace DealingRest.Trades
 
     private void BuildTradeHistoryList(IList<TransactionHistoryV2> transactionHistoryResponse)
     {
-      // A null history list keeps the previous page's trades while the paging already shows the
-      // new page, so the two can disagree.
+      // A null history list gives an empty page, so the trades always match the paging.
       if (transactionHistoryResponse != null)
       {
         // A new list is built on each reply, so a list handed out earlier is not changed by later
@@ -55,6 +53,10 @@ namespace DealingRest.Trades
                                tradeHistory.Amounts, tradeHistory.TradeType, tradeHistory.ConvertOnCloseRate, tradeHistory.SettledQuantity));
         }
         _tradeHistory = tradeHistories;
+      }
+      else
+      {
+        _tradeHistory = new List<TradeHistoryV2>();
       }
     }
 

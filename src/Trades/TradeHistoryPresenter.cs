@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using L2.Business.Rest.Utils;
@@ -32,16 +33,17 @@ namespace DealingRest.Trades
 
         /// <summary>
         /// Keyed by page number only, not by account or date range, so callers must ClearCache when
-        /// the search criteria change or stale pages are shown.
+        /// the search criteria change or stale pages are shown. Read on the UI thread and filled on
+        /// the callback thread, so it is a concurrent dictionary.
         /// </summary>
-        readonly IDictionary<int, IList<TradeHistoryV2>> _cache = new Dictionary<int, IList<TradeHistoryV2>>();
+        readonly IDictionary<int, IList<TradeHistoryV2>> _cache = new ConcurrentDictionary<int, IList<TradeHistoryV2>>();
 
         private readonly LedgerHistoryServiceV2 _ledgerHistoryService;
         private readonly LedgerHistoryDetailsServiceV2 _ledgerHistoryDetailsService;
 
         /// <summary>
         /// Set by OnExcelExport so the next history result goes to the export instead of the grid
-        /// and cache; HandlerRestResponse resets it.
+        /// and cache; HandlerRestResponse, or a failed request, resets it.
         /// </summary>
         private bool _onDownload;
 
@@ -136,16 +138,20 @@ namespace DealingRest.Trades
             try
             {
                 // EndLedgerHistory rethrows service failures; a RestfulException carrying
-                // GlobalErrorsResponse becomes a user message, anything else is only logged.
+                // GlobalErrorsResponse becomes a user message, anything else is logged and shown
+                // as an unknown service error. Either way a pending export is over.
                 this.HandlerRestResponse(_ledgerHistoryService.EndLedgerHistory(asyncResult));
             }
             catch (RestfulException<GlobalErrorsResponse> exception)
             {
+                _onDownload = false;
                 this.ProcessErrors(exception);
             }
             catch (Exception ex)
             {
+                _onDownload = false;
                 Logger.LogError("Error returned from Dealing Rest Transaction History : " + ex);
+                _view?.ShowErrors(string.Format("{0}\n{1}", "Unknown Service Error.", "Please contact the LORROTEC help desk for further details"));
             }
         }
 
@@ -162,6 +168,7 @@ namespace DealingRest.Trades
             catch (Exception ex)
             {
                 Logger.LogError("Error returned from Dealing Rest Transaction History Details: " + ex);
+                _view?.ShowErrors(string.Format("{0}\n{1}", "Unknown Service Error.", "Please contact the LORROTEC help desk for further details"));
             }
         }
 
@@ -219,9 +226,7 @@ namespace DealingRest.Trades
                             break;
                     }
 
-                    // The error code is passed as a format string, so a code containing braces
-                    // would make string.Format throw.
-                    Logger.LogError("Error returned from Dealing Rest Transaction History : " + string.Format(exception.ErrorResponse.GlobalErrors[0]));
+                    Logger.LogError("Error returned from Dealing Rest Transaction History : " + exception.ErrorResponse.GlobalErrors[0]);
                 }
             }
 
@@ -259,8 +264,8 @@ namespace DealingRest.Trades
                     }
                 }
             }
-            // Cleared whether or not a payload arrived, but only on this path; an exception in
-            // EndLedgerHistory leaves the flag set for the next search.
+            // Cleared whether or not a payload arrived; TradeHistoryCallback clears it when
+            // EndLedgerHistory throws.
             _onDownload = false;
         }
 

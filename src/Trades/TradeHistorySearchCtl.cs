@@ -252,10 +252,11 @@ namespace DealingRest.Trades
         private bool ValidateDateSelected()
         {
             bool result = true;
-            // Before the handle exists no check is made and the dates count as valid.
+            // Before the handle exists no check is made and the dates count as valid. The dates
+            // checked are the ones the search sends: the pickers' or the chosen period's.
             if ((this.IsHandleCreated) && (dateStart != null) && (dateEnd != null))
             {
-                if (dateEnd.Value.Ticks < dateStart.Value.Ticks)
+                if (_endDate.Ticks < _startDate.Ticks)
                 {
                     result = false;
                     PopupPanelHelper.ShowPopupPanel<TradeHistorySearchCtl, ExceptionFrm>(this, "The start date should be earlier than the end start", Color.Crimson, new ExceptionFrm());
@@ -319,13 +320,14 @@ namespace DealingRest.Trades
             Graphics g = e.Graphics;
 
             GraphicsManager gm = GraphicsManager.Instance;
-            System.Drawing.Pen penSillver = gm.CreatePen(Color.Silver, 2);
-
-            // vertical group line
-            int x = 400;
-            int x1 = 10;
-            // Draws the silver divider at x=400 from y=10 to y=85.
-            g.DrawLine(penSillver, x, x1, x, x1 + 75);
+            using (System.Drawing.Pen penSillver = gm.CreatePen(Color.Silver, 2))
+            {
+                // vertical group line
+                int x = 400;
+                int x1 = 10;
+                // Draws the silver divider at x=400 from y=10 to y=85.
+                g.DrawLine(penSillver, x, x1, x, x1 + 75);
+            }
         }
 
         private void CboAccountsAccountChanged(bool switchTokenError, string message)

@@ -47,6 +47,14 @@ namespace DealingRest.Trades
         }
 
         /// <summary>
+        /// A copy holding this model's current values, unchanged by later changes to this one.
+        /// </summary>
+        public TradesRequestModel Copy()
+        {
+            return (TradesRequestModel)MemberwiseClone();
+        }
+
+        /// <summary>
         /// Last account assigned to any instance, or null if none has been assigned yet.
         /// </summary>
         public static AccountDetails AccountCache

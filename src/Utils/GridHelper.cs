@@ -108,13 +108,13 @@ namespace DealingRest.Utils
         }
 
         /// <summary>
-        /// Stores the cell value, then reports its text to the filter callback. ToString on a null
-        /// value throws, and the outer catch then stops the table build.
+        /// Stores the cell value, then reports its text to the filter callback; a null value is
+        /// reported as null.
         /// </summary>
         private static void UpdateFilter<T>(object[] values, int i, UpdateFilterDlg updateFilter, string column, T item)
         {
             values[i] = item;
-            updateFilter?.Invoke(values[i].ToString(), column);
+            updateFilter?.Invoke(values[i]?.ToString(), column);
         }
 
         /// <summary>

@@ -36,9 +36,11 @@ namespace DealingRest.Tests
             var fed = new List<string>();
             var table = ModelTests.Rows(
                 new TransactionHistoryV2 { InstrumentDesc = "Gilt", AccountId = "ABC01", SettlementStatus = "SETTLED" },
-                new TransactionHistoryV2 { InstrumentDesc = "Apple", AccountId = "ABC03", SettlementStatus = "unsettled" })
+                new TransactionHistoryV2 { InstrumentDesc = "Apple", AccountId = "ABC03", SettlementStatus = "unsettled" },
+                new TransactionHistoryV2 { InstrumentDesc = "Cash" }) // no account: still a row
                 .ToDataTable(false, (item, column) => fed.Add(column + "=" + item));
-            Assert.Equal("AccountId=ABC01 AccountId=ABC03 InstrumentDesc=Apple InstrumentDesc=Gilt SettlementStatus=Settled SettlementStatus=Unsettled",
+            Assert.Equal(3, table.Rows.Count);
+            Assert.Equal("AccountId= AccountId=ABC01 AccountId=ABC03 InstrumentDesc=Apple InstrumentDesc=Cash InstrumentDesc=Gilt SettlementStatus= SettlementStatus=Settled SettlementStatus=Unsettled",
                 string.Join(" ", fed.OrderBy(f => f, StringComparer.Ordinal)));
             Assert.Equal("Apple ABC03 Unsettled", string.Join(" ", table.Rows[1]["InstrumentDesc"], table.Rows[1]["AccountId"], table.Rows[1]["SettlementStatus"]));
         }

@@ -32,18 +32,20 @@ namespace DealingRest.Tests
 
         private static RestResponse<LoginResponse> Answer(string status, string sso)
         {
-            var response = new RestResponse<LoginResponse> { ResponseStatus = ResponseStatus.Completed, Data = new LoginResponse { authenticationStatus = status } };
+            var response = new RestResponse<LoginResponse> { ResponseStatus = ResponseStatus.Completed, StatusCode = System.Net.HttpStatusCode.OK, Data = new LoginResponse { authenticationStatus = status } };
             response.Headers.Add(new Parameter("CST", "cst", ParameterType.HttpHeader));
             response.Headers.Add(new Parameter("X-SECURITY-TOKEN", sso, ParameterType.HttpHeader));
             return response;
         }
 
-        [Fact]
-        public void AuthenticatedLogsInWithTheTokensAndCutsTheSessionId()
+        [Theory]
+        [InlineData("AUTHENTICATED")]
+        [InlineData("")] // counts as authenticated in a successful answer
+        public void AuthenticatedLogsInWithTheTokensAndCutsTheSessionId(string status)
         {
             _api.LoginState = LoginStates.NotLoggedIn;
             var sso = new string('s', 50) + "0123456789";
-            var response = Answer("AUTHENTICATED", sso);
+            var response = Answer(status, sso);
             Callback(response);
             Assert.Equal(LoginStates.LoggedIn, _api.LoginState);
             Assert.Equal("cst " + sso, _api.ClientToken.Value + " " + _api.SSOToken.Value);
@@ -56,7 +58,6 @@ namespace DealingRest.Tests
         [InlineData("MISSING_PREFERRED_ACCOUNT", LoginStates.TradeHistoryLoggedIn)] // kept
         [InlineData("DISABLED_PREFERRED_ACCOUNT", LoginStates.TradeHistoryLoggedIn)] // kept
         [InlineData("ACCOUNT_LOCKED", LoginStates.NotLoggedIn)]
-        [InlineData("", LoginStates.NotLoggedIn)]
         public void OtherStatusesKeepOrEndTheLogin(string status, LoginStates after)
         {
             _api.LoginState = LoginStates.TradeHistoryLoggedIn;

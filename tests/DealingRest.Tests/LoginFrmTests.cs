@@ -20,10 +20,7 @@ namespace DealingRest.Tests
                 var status = Field<Label>(form, "lblStatusData");
                 var token = Field<Label>(form, "lblSSOtokenData");
                 var response = Field<TextBox>(form, "txtResponse");
-                var combo = Field<ComboBox>(form, "cboRestURL");
-                // The first endpoint is the session's own server; picking it arms Logout.
-                combo.SelectedIndex = 1;
-                combo.SelectedIndex = 0;
+                // Logout goes to the endpoint the window opens on, the session's own server.
                 Field<TextBox>(form, "txtUsername").Text = "dealer1";
 
                 Field<TextBox>(form, "txtPassword").Text = "wrong";

@@ -43,7 +43,7 @@ namespace DealingRest.Tests
         private static List<TransactionHistoryCashDetails> Cash(int legs) => Enumerable.Range(0, legs).Select(i => Named<TransactionHistoryCashDetails>()).ToList();
 
         [Fact]
-        public void HistoryModelsCopyPagingAndKeepTheListWhenHistoryIsNull()
+        public void HistoryModelsCopyPagingAndEmptyTheListWhenHistoryIsNull()
         {
             var v2 = new TradeHistoryModelV2();
             var v1 = new TradeHistoryModel();
@@ -61,8 +61,8 @@ namespace DealingRest.Tests
 
             v2.UpdateModel(new LedgerHistoryPayloadV2 { Pagination = Paging(2) });
             v1.UpdateModel(new LedgerHistoryPayload { Pagination = Paging(2) });
-            Assert.Same(list2, v2.TradeHistory);
-            Assert.Same(list1, v1.TradeHistory);
+            Assert.Empty(v2.TradeHistory);
+            Assert.Empty(v1.TradeHistory);
             Assert.Equal("2 2", v2.Paging.Page + " " + v1.Paging.Page);
         }
 

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Reflection;
 using DealingRest.Trades;
 using L2.Business.Rest.Comms;
 using L2.Business.Rest.Utils;
+using LORROTEC.L2.FrontEnd.DealingRest.Responses;
 using RestSharp;
 using Xunit;
 
@@ -89,6 +91,11 @@ namespace DealingRest.Tests
             presenter.ReverseTrade("ABC03", "58210008", Day(2));
             Assert.True(Support.PumpUntil(() => view.Said.Count == 2));
             Assert.Equal(new[] { "True Trade reversed", "False Trade could not be reversed" }, view.Said);
+
+            // A failed answer without error details is no reversal either.
+            typeof(STPAdminPresenter).GetMethod("HandlerRestResponseReverseEvent", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(presenter, new object[] { new GenericPayloadResponse<ReverseTradePayload> { Success = false } });
+            Assert.Equal("False Trade could not be reversed", view.Said[2]);
         }
 
         [Theory]

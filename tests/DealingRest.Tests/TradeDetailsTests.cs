@@ -35,6 +35,10 @@ namespace DealingRest.Tests
                         .SelectMany(c => c.Controls.Cast<Control>()).SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>()))
                         .OfType<Label>().Select(l => l.Text).ToList();
                     Assert.Equal(new[] { "Commission", " £ 11.80", "( $ 15.00 @ 0.786500)" }, cash);
+                    // The window grew with the cash legs once; a later size change with no growth keeps it.
+                    var height = details.Height;
+                    Call(details, "tradeDetailsMainCtl1_OnViewSizeChanged");
+                    Assert.Equal(height, details.Height);
                 }
             }
         }
@@ -70,6 +74,9 @@ namespace DealingRest.Tests
                 {
                     Assert.Equal("Trade could not be reversed", Reverse(details, DialogResult.OK));
                     Assert.True(Field<GraphicsButton>(details, "btnReverseTrade").Enabled);
+                    // An answer that comes after the window has closed is dropped.
+                    details.Close();
+                    details.OnSTPAdminResponse("Trade reversed", true);
                 }
             }
         }

@@ -156,6 +156,11 @@ namespace DealingRest.Tests
                 accounts.SelectedItem = new AccountDetails { accountId = "ABC01" };
                 Field<DateSelector>(search, "dateStart").Value = DateTime.Today.AddDays(1);
                 Assert.Equal("The start date should be earlier than the end start", Support.AnswerPanel<ExceptionFrm>(() => search.RefreshTradeHistory(false)));
+                // The pickers don't count while a time period is chosen.
+                Field<DateSelector>(search, "dateStart").Value = DateTime.Today.AddDays(1);
+                Field<RadioButton>(search, "radioLast").Checked = true;
+                Assert.Null(Support.AnswerPanel<ExceptionFrm>(() => search.RefreshTradeHistory(false), timeoutMs: 1000));
+                Assert.True(Support.PumpUntil(() => Grid(form).Rows.Count > 0));
 
                 // A session the server no longer knows: HTTP 401.
                 RestAPI.Instance.ClientToken = new RestSharp.Parameter("CST", "ENDED", RestSharp.ParameterType.HttpHeader);

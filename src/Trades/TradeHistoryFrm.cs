@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using DealingRest.Controls;
 using DealingRest.Utils;
@@ -24,7 +23,6 @@ namespace DealingRest.Trades
         private readonly TradeHistoryPresenter _presenter;
         private readonly TradesRequestModel _requestModel;
         private TradesRequestModel _requestModelExport;
-        private EventHandler _pluginClosed;
         private readonly IL2LocalConfigRepositoryPluginHandle _pluginConfigOptions = new PluginConfigOptions();
 
         public TradeHistoryFrm()
@@ -135,38 +133,7 @@ namespace DealingRest.Trades
         /// <summary>
         /// Occurs when plugin is closed.
         /// </summary>
-        public event EventHandler PluginClosed
-        {
-            add
-            {
-                EventHandler handler1;
-                EventHandler existing = this._pluginClosed;
-                do
-                {
-                    handler1 = existing;
-                    EventHandler handler2 = (EventHandler)Delegate.Combine(handler1, value);
-                    // Lock-free subscribe: if another thread replaced the handler list between the
-                    // read and the swap, CompareExchange returns the newer list and the loop
-                    // retries, so no concurrent subscription is lost.
-                    existing = Interlocked.CompareExchange(ref this._pluginClosed, handler2, handler1);
-                }
-                while (existing != handler1);
-            }
-            remove
-            {
-                EventHandler handler1;
-                EventHandler existing = this._pluginClosed;
-                do
-                {
-                    handler1 = existing;
-                    // Same retry loop as add. Removing a handler that was never added leaves the
-                    // list unchanged, and the loop still ends after one pass.
-                    EventHandler handler2 = (EventHandler)Delegate.Remove(handler1, value);
-                    existing = Interlocked.CompareExchange(ref this._pluginClosed, handler2, handler1);
-                }
-                while (existing != handler1);
-            }
-        }
+        public event EventHandler PluginClosed;
 
         /// <summary>
         /// Gets data id for plugin data.
@@ -352,14 +319,14 @@ namespace DealingRest.Trades
             // Runs on every close attempt, including ones that are then cancelled below.
             WindowManager.ClearAllForms();
 
-            if (this._pluginClosed != null)
+            if (PluginClosed != null)
             {
                 // While the launcher is subscribed, the form does not close itself. The close is
                 // cancelled and each launcher handler is started asynchronously with BeginInvoke,
                 // so the launcher decides when the window goes. Each call is completed with
                 // EndInvoke, and a handler's failure is logged.
                 e.Cancel = true;
-                Delegate[] handlers = this._pluginClosed.GetInvocationList();
+                Delegate[] handlers = PluginClosed.GetInvocationList();
                 for (int i = 0; i < handlers.Length; i++)
                 {
                     EventHandler handler = (EventHandler)handlers[i];

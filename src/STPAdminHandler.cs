@@ -68,7 +68,7 @@ namespace DealingRest
       // The message is logged when the reply has ResponseStatus.Error, and its text says trade
       // history even though the call is a trade reverse.
       OnResponse<GenericResponse<TradeReversePayload>, TradeReversePayload>(RestResponseReverseEvent, ErrorResponseEvent,
-        String.Format("{0}{1}", "Trade History Response from REST call has a ResponseStatus == ", ResponseStatus.Error), restResponse);
+        String.Format("Trade History Response from REST call has a ResponseStatus == {0}", ResponseStatus.Error), restResponse);
     }
   }
 }

@@ -42,22 +42,22 @@ namespace DealingRest.Trades
             {
                 // Builds an OK, Completed response whose payload has empty asset and an empty cash
                 // list rather than nulls, so consumers can read them.
-                var client = new RestResponse<GenericResponse<TradeReversePayload>>();
-                client.StatusCode = System.Net.HttpStatusCode.OK;
-                client.Data = new GenericResponse<TradeReversePayload>();
-                client.Data.success = true;
-                client.Data.payload = new TradeReversePayload();
-                client.Data.payload.AccountID = "TEST";
-                client.Data.payload.OrderId = "9999";
-                client.Data.payload.TradeDate = "11-11-11";
-                client.Data.payload.TxnDetails = new L2.Business.Rest.Trades.txnDetails();
-                client.Data.payload.TxnDetails.asset = new L2.Business.Rest.Trades.asset();
-                client.Data.payload.TxnDetails.cash = new System.Collections.Generic.List<L2.Business.Rest.Trades.cash>();
-                client.ResponseStatus = ResponseStatus.Completed;
+                var response = new RestResponse<GenericResponse<TradeReversePayload>>();
+                response.StatusCode = System.Net.HttpStatusCode.OK;
+                response.Data = new GenericResponse<TradeReversePayload>();
+                response.Data.success = true;
+                response.Data.payload = new TradeReversePayload();
+                response.Data.payload.AccountID = "TEST";
+                response.Data.payload.OrderId = "9999";
+                response.Data.payload.TradeDate = "11-11-11";
+                response.Data.payload.TxnDetails = new L2.Business.Rest.Trades.txnDetails();
+                response.Data.payload.TxnDetails.asset = new L2.Business.Rest.Trades.asset();
+                response.Data.payload.TxnDetails.cash = new System.Collections.Generic.List<L2.Business.Rest.Trades.cash>();
+                response.ResponseStatus = ResponseStatus.Completed;
                 
                 // Delivery is synchronous, so subscribers run on the caller's thread before
                 // ReverseTrade returns.
-                CallbackTradeReverse(client);
+                CallbackTradeReverse(response);
             }
             catch (Exception ex)
             {
@@ -76,7 +76,7 @@ namespace DealingRest.Trades
             // The message text is the one logged when the response status is an error; it reads as
             // a trade history message.
             OnResponse<GenericResponse<TradeReversePayload>, TradeReversePayload>(_restResponseReverseEvent, _errorResponseEvent
-                      , string.Format("{0}{1}", "Trade History Response from REST call has a ResponseStatus == ", ResponseStatus.Error)
+                      , string.Format("Trade History Response from REST call has a ResponseStatus == {0}", ResponseStatus.Error)
                       , restResponse);
         }
     }

@@ -120,7 +120,7 @@ namespace DealingRest.Trades
                     new Request<TradeDetailsPayload>(this._restApi, request, this.CallbackTradeHistoryDetails));
 
                 this._restApi.ASyncGenericSend<GenericResponse<TradeDetailsPayload>>(
-                    (DealingRestRequest)_restApi.GenerateRequest(
+                    _restApi.GenerateRequest(
                         "deal/ledgerhistory/details",
                         Method.POST,
                         DataFormat.Json,
@@ -149,7 +149,7 @@ namespace DealingRest.Trades
             this.OnResponse(
                 this.RestResponseEvent,
                 this.ErrorResponseEvent,
-                $"{@"Trade History Response from REST call has a ResponseStatus == "}{ResponseStatus.Error}",
+                $"Trade History Response from REST call has a ResponseStatus == {ResponseStatus.Error}",
                 restResponse);
         }
 
@@ -160,7 +160,7 @@ namespace DealingRest.Trades
             this.OnResponse(
                 this.RestResponseDetailsEvent,
                 this.ErrorResponseEvent,
-                $"{@"Trade History Response from REST call has a ResponseStatus == "}{ResponseStatus.Error}",
+                $"Trade History Response from REST call has a ResponseStatus == {ResponseStatus.Error}",
                 restResponse);
         }
 

@@ -125,11 +125,11 @@ namespace DealingRest
             get => PLUGIN_NAME;
         }
 
-        private readonly IL2LocalConfigRepositoryPluginHandle _plugin_config_options = new PluginConfigOptions();
+        private readonly IL2LocalConfigRepositoryPluginHandle _pluginConfigOptions = new PluginConfigOptions();
 
         public IL2LocalConfigRepositoryPluginHandle ConfigurationOptions
         {
-            get => _plugin_config_options;
+            get => _pluginConfigOptions;
         }
 
         System.Drawing.Point IL2DotNetLauncherPlugin.Location => base.Location;
@@ -145,7 +145,7 @@ namespace DealingRest
             var tradeHistoryEndpoint = new RestEndPoint("http://is2.test.trading.example/BrokingTradeManager/", string.Empty, "GetSettledHoldingsByAccount", "logout", "BTM");
             // The capacity of 3 is only an initial size. All four endpoints are added, and this
             // order is the combo order.
-            var endpoints = new System.Collections.Generic.List<RestEndPoint>(3) { testRestEndPoint, prodRestEndPoint, tradeHistoryEndpoint, l2DealerRestEndPoint };
+            var endpoints = new List<RestEndPoint>(3) { testRestEndPoint, prodRestEndPoint, tradeHistoryEndpoint, l2DealerRestEndPoint };
 
             cboRestURL.DataSource = new BindingSource(endpoints, null);
             _restEndPoint = testRestEndPoint;
@@ -221,8 +221,8 @@ namespace DealingRest
                 if (response.ResponseStatus == ResponseStatus.Error)
                 {
                     var restResponse = new RestResponse<RestErrorArgs>();
-                    var errardetails = new RestErrorArgs(ResponseStatus.Error.ToString());
-                    restResponse.Data = errardetails;
+                    var errorDetails = new RestErrorArgs(ResponseStatus.Error.ToString());
+                    restResponse.Data = errorDetails;
 
                     FailedCallback(restResponse);
                 }
@@ -230,8 +230,8 @@ namespace DealingRest
                 else
                 {
                     var restResponse = new RestResponse<RestErrorArgs>();
-                    var errardetails = new RestErrorArgs("Server Unavailale Error");
-                    restResponse.Data = errardetails;
+                    var errorDetails = new RestErrorArgs("Server Unavailale Error");
+                    restResponse.Data = errorDetails;
                     FailedCallback(restResponse);
                 }
             }
@@ -361,8 +361,7 @@ namespace DealingRest
                 // asynchronously. This leaves the launcher to decide what happens to the window.
                 // With no subscriber, the form closes normally.
                 e.Cancel = true;
-                var l2Delegate = PluginClosed;
-                foreach (EventHandler eh in l2Delegate.GetInvocationList())
+                foreach (EventHandler eh in PluginClosed.GetInvocationList())
                 {
                     // Delegate BeginInvoke runs each handler on a thread-pool thread, not the UI
                     // thread; PluginClosedHelper completes it with EndInvoke.

@@ -320,13 +320,13 @@ namespace DealingRest.Trades
             Graphics g = e.Graphics;
 
             GraphicsManager gm = GraphicsManager.Instance;
-            using (System.Drawing.Pen penSillver = gm.CreatePen(Color.Silver, 2))
+            using (System.Drawing.Pen silverPen = gm.CreatePen(Color.Silver, 2))
             {
                 // vertical group line
                 int x = 400;
-                int x1 = 10;
+                int top = 10;
                 // Draws the silver divider at x=400 from y=10 to y=85.
-                g.DrawLine(penSillver, x, x1, x, x1 + 75);
+                g.DrawLine(silverPen, x, top, x, top + 75);
             }
         }
 

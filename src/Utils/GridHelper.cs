@@ -71,13 +71,13 @@ namespace DealingRest.Utils
                         // choices are gathered in the same pass as the rows.
                         if (SelectedColumns[i] == "InstrumentDesc")
                         {
-                            var purchaseItem = GetInstrument(item);
+                            var isin = GetInstrument(item);
 
                             if (item is TradeHistoryV2 selectedItem)
                             {
                                 // With an ISIN the cell reads "ISIN : description"; otherwise it
                                 // is the description alone.
-                                selectedItem.InstrumentDetails = !String.IsNullOrEmpty(purchaseItem) ? string.Format("{0} : {1}", purchaseItem, properties[SelectedColumns[i]].GetValue(item)) : string.Format("{0}", properties[SelectedColumns[i]].GetValue(item));
+                                selectedItem.InstrumentDetails = !String.IsNullOrEmpty(isin) ? string.Format("{0} : {1}", isin, properties[SelectedColumns[i]].GetValue(item)) : string.Format("{0}", properties[SelectedColumns[i]].GetValue(item));
 
                                 UpdateFilter(values, i, updateFilter, "InstrumentDesc", selectedItem.InstrumentDetails);
                             }

@@ -75,14 +75,14 @@ namespace DealingRest.Trades
 
 			this.columnsGridGroupingControl.Appearance.RecordFieldCell.BackColor = Color.White;
 			this.columnsGridGroupingControl.Appearance.AlternateRecordFieldCell.BackColor = Color.LemonChiffon;
-			this.columnsGridGroupingControl.GridVisualStyles = (Syncfusion.Windows.Forms.GridVisualStyles) 0;
+			this.columnsGridGroupingControl.GridVisualStyles = Syncfusion.Windows.Forms.GridVisualStyles.SystemTheme;
 			this.columnsGridGroupingControl.ThemesEnabled = false;
 			this.columnsGridGroupingControl.Appearance.AnyCell.Font.Facename = "Arial";
 			this.columnsGridGroupingControl.Appearance.AnyCell.Font.Size = 8.25f;
 			this.columnsGridGroupingControl.Appearance.AnyHeaderCell.BackColor = Color.Black;
 			this.columnsGridGroupingControl.Appearance.AnyHeaderCell.TextColor = Color.White;
 			this.columnsGridGroupingControl.Appearance.AnyHeaderCell.Font.Bold = true;
-			this.columnsGridGroupingControl.TableOptions.GridLineBorder = new Syncfusion.Windows.Forms.Grid.GridBorder((Syncfusion.Windows.Forms.Grid.GridBorderStyle) 6, Color.DarkGray, (Syncfusion.Windows.Forms.Grid.GridBorderWeight) 1);
+			this.columnsGridGroupingControl.TableOptions.GridLineBorder = new Syncfusion.Windows.Forms.Grid.GridBorder((Syncfusion.Windows.Forms.Grid.GridBorderStyle) 6, Color.DarkGray, Syncfusion.Windows.Forms.Grid.GridBorderWeight.Thin);
 			this.columnsGridGroupingControl.ForeColor = Color.Black;
 			this.columnsGridGroupingControl.TableOptions.RecordRowHeight = 16;
 			this.columnsGridGroupingControl.TableOptions.CaptionRowHeight = 16;

@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using LORROTEC.L2.FrontEnd.DealingRest.Environments;
 using LORROTEC.L2.FrontEnd.DealingRest.Exceptions;
 using LORROTEC.L2.FrontEnd.DealingRest.Factory;
 using LORROTEC.L2.FrontEnd.DealingRest.Requests;
@@ -23,7 +24,7 @@ namespace DealingRest.Trades
         /// The service is created once per presenter, from the factory, for the straight-through
         /// processing environment.
         /// </summary>
-        private readonly ReverseTradeService _reverseTradeService = RestfulFactory.GetInstance.CreateService<ReverseTradeService, LORROTEC.L2.FrontEnd.DealingRest.Environments.StraightThroughProcessingEnvironment>();
+        private readonly ReverseTradeService _reverseTradeService = RestfulFactory.GetInstance.CreateService<ReverseTradeService, StraightThroughProcessingEnvironment>();
 
         public STPAdminPresenter(ITradeDetail view)
         {
